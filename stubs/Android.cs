@@ -91,7 +91,6 @@ namespace Android.Webkit
         public virtual void OnPageFinished(WebView view, string url) { }
     }
 
-    // The last one made is on screen.
     public class WebView : View, GeolocationPermissions.ICallback
     {
         internal static WebView Shown;
